@@ -36,7 +36,7 @@ public class CarAndTrafficTests
     {
         var car = Make<MycarControl>("car", "Iam");
         var gas = Button<TouchButtonGaz>(0);
-        Button<TouchButtonTormoz>(100);
+        var brake = Button<TouchButtonTormoz>(100);
 
         Input.PressKey(KeyCode.UpArrow);
         Engine.Run(1);
@@ -61,8 +61,12 @@ public class CarAndTrafficTests
 
         gas.SendMessage("OnMouseDown");
         Assert.Equal(1, MycarControl.moshe);
+        brake.SendMessage("OnMouseDown");
+        Assert.Equal(-1, MycarControl.moshe);
         gas.SendMessage("OnMouseUp");
         Assert.Equal(0, MycarControl.moshe);
+        Touch(50, TouchPhase.Began);
+        Assert.Equal(1, MycarControl.moshe);
         Input.PressKey(KeyCode.DownArrow);
         Engine.Frame();
         Assert.Equal(-1, MycarControl.moshe);
@@ -94,7 +98,7 @@ public class CarAndTrafficTests
         Assert.Equal(60, Heading(car), 3.0);
         right.SendMessage("OnMouseUp");
         Input.PressKey(KeyCode.RightArrow);
-        Touch(50, TouchPhase.Began);
+        Engine.Frame();
         Assert.Equal(2, MycarControl.Steer);
     }
 
