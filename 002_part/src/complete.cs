@@ -20,6 +20,7 @@ public class complete : MonoBehaviour {
 		// The score is static, so it carries across instances until reset below once the threshold
 		// of 7 is reached.
 		if (score>=7) {
+			score=0;
 			yield return new WaitForSeconds (1f);
 			GameObject pushk=GameObject.Find("pushk");
 			if(pushk){

@@ -26,6 +26,7 @@ public class complete1 : MonoBehaviour {
 			}
 		// This level wins at 6, not 7 as in complete.
 		if (score>=6) {
+			score=0;
 			yield return new WaitForSeconds (1f);
 			GameObject.Find("pushk").GetComponent<AudioSource>().enabled=false;
 			audio.PlayOneShot (audiose);
