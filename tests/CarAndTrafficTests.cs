@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The scripts of 001_part: the player's car and its buttons, traffic, crashes.
+// The player's car and its buttons, traffic, crashes.
 public class CarAndTrafficTests
 {
     public CarAndTrafficTests()

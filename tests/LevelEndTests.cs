@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The scripts of 002_part: failing and winning a level, the loading screen and the banner.
+// Failing and winning a level, the loading screen and the banner.
 public class LevelEndTests
 {
     readonly tik game;
