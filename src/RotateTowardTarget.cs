@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class RotateTowardTarget : MonoBehaviour
@@ -17,6 +15,6 @@ public class RotateTowardTarget : MonoBehaviour
     public virtual void Update()
     {
         // Slerp clamps t to 0..1; speed 10 at 0.02 s turns 20% of the remaining angle.
-        this.myTransform.rotation = Quaternion.Slerp(this.myTransform.rotation, Quaternion.LookRotation(this.target.position - this.myTransform.position), (float) this.rotationSpeed * Time.deltaTime);
+        this.myTransform.rotation = Quaternion.Slerp(this.myTransform.rotation, Quaternion.LookRotation(this.target.position - this.myTransform.position), this.rotationSpeed * Time.deltaTime);
     }
 }
