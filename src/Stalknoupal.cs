@@ -10,14 +10,13 @@ public class Stalknoupal : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        bool i = true;
         // Needs an object named "mCams". Disabling ChangCamers on it means only the first "some"
         // entry spawns and fails the level.
-        if ((other.tag == "some") && (GameObject.Find("mCams").GetComponent(typeof(ChangCamers)) as ChangCamers).enabled == i)
+        if ((other.tag == "some") && (GameObject.Find("mCams").GetComponent(typeof(ChangCamers)) as ChangCamers).enabled)
         {
             (GameObject.Find("mCams").GetComponent(typeof(ChangCamers)) as ChangCamers).enabled = false;
             
-            Rigidbody clone = Instantiate(bullet, transform.position, transform.rotation) as Rigidbody;
+            Instantiate(bullet, transform.position, transform.rotation);
             Object.Instantiate(levelFail);
 
 
