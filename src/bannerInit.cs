@@ -31,7 +31,7 @@ public class bannerInit : MonoBehaviour {
 				guiTexture.texture = tik.Instance.GetBannerTexture(screenID);
 				// This mid-grey is the resting tint. OnMouseExit and the click handler restore
 				// exactly this value.
-				guiTexture.color = new Color(0.5f,0.5f,0.5f,1);
+				guiTexture.color = Color.gray;
 			} else {
 				// set texture and shader if we are using a 3d gameobject
 				renderer.material.mainTexture = tik.Instance.GetBannerTexture(screenID);
@@ -63,8 +63,8 @@ public class bannerInit : MonoBehaviour {
 	public void OnMouseExit(){
 		if(textureSet){
 			if(textureIs2d){
-				if(guiTexture.color!=new Color(0.5f,0.5f,0.5f,1))
-					guiTexture.color = new Color(0.5f,0.5f,0.5f,1);
+				if(guiTexture.color!=Color.gray)
+					guiTexture.color = Color.gray;
 			} else {
 				if(renderer.material.GetColor("_Color")!=Color.white)
 					renderer.material.SetColor("_Color",Color.white);
@@ -86,8 +86,8 @@ public class bannerInit : MonoBehaviour {
 			
 			// The hover tint is reset here because a click may not be followed by OnMouseExit.
 			if(textureIs2d){
-				if(guiTexture.color!=new Color(0.5f,0.5f,0.5f,1))
-					guiTexture.color = new Color(0.5f,0.5f,0.5f,1);
+				if(guiTexture.color!=Color.gray)
+					guiTexture.color = Color.gray;
 			} else {
 				if(renderer.material.GetColor("_Color")!=Color.white)
 					renderer.material.SetColor("_Color",Color.white);
