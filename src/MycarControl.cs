@@ -2,8 +2,8 @@ using UnityEngine;
 [System.Serializable]
 public class MycarControl : MonoBehaviour
 {
-    // Written by the touch buttons and arrow keys: moshe 1 gas, -1 brake; Steer -2 left, 2 right.
-    public static int moshe;
+    // Written by the touch buttons and arrow keys: throttle 1 gas, -1 brake; Steer -2 left, 2 right.
+    public static int throttle;
     public static int Steer;
     public float acceleration = 5;
     public float turnSpeed = 30;
@@ -18,7 +18,7 @@ public class MycarControl : MonoBehaviour
     /// </summary>
     public void Update()
     {
-        speed += moshe * acceleration * Time.deltaTime;
+        speed += throttle * acceleration * Time.deltaTime;
         if (speed < 0)
         {
             speed = 0;

@@ -7,19 +7,19 @@ public class TouchButtonTormoz : MonoBehaviour
     }
 
     /// <summary>
-    /// moshe -1 brakes. The accelerate button shares this static, so releasing either one sets it
+    /// throttle -1 brakes. The accelerate button shares this static, so releasing either one sets it
     /// to 0 while the other is held.
     /// </summary>
     public void OnMouseDown()
     {
         GUI.color = Color.green;
-        MycarControl.moshe = -1;
+        MycarControl.throttle = -1;
     }
 
     public void OnMouseUp()
     {
         GUI.color = Color.gray;
-        MycarControl.moshe = 0;
+        MycarControl.throttle = 0;
     }
 
     public void Update()
@@ -28,11 +28,11 @@ public class TouchButtonTormoz : MonoBehaviour
         
         if (Input.GetKeyDown(KeyCode.DownArrow))
         {
-            MycarControl.moshe = -1;
+            MycarControl.throttle = -1;
         }
         if (Input.GetKeyUp(KeyCode.DownArrow))
         {
-            MycarControl.moshe = 0;
+            MycarControl.throttle = 0;
         }
         
         
@@ -48,13 +48,13 @@ public class TouchButtonTormoz : MonoBehaviour
                     if (Input.GetTouch(i).phase == TouchPhase.Began)
                     {
                         GUI.color = Color.green;
-                        MycarControl.moshe = -1;
+                        MycarControl.throttle = -1;
                     }
 
                     if (Input.GetTouch(i).phase == TouchPhase.Ended)
                     {
                         GUI.color = Color.gray;
-                        MycarControl.moshe = 0;
+                        MycarControl.throttle = 0;
                     }
                 }
             }

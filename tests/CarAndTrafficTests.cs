@@ -9,7 +9,7 @@ public class CarAndTrafficTests
     public CarAndTrafficTests()
     {
         Engine.Reset();
-        MycarControl.moshe = MycarControl.Steer = 0;
+        MycarControl.throttle = MycarControl.Steer = 0;
     }
 
     static T Make<T>(string name, string tag = "Untagged") where T : Component =>
@@ -46,7 +46,7 @@ public class CarAndTrafficTests
         Assert.True(car.transform.position.z > 5);
         Input.ReleaseKey(KeyCode.UpArrow);
         Engine.Frame();
-        Assert.Equal(0, MycarControl.moshe);
+        Assert.Equal(0, MycarControl.throttle);
 
         Touch(150, TouchPhase.Began);
         Engine.Run(3);
@@ -55,21 +55,21 @@ public class CarAndTrafficTests
         Engine.Run(1);
         Assert.Equal(stopped, car.transform.position);
         Touch(500, TouchPhase.Ended);
-        Assert.Equal(-1, MycarControl.moshe);
+        Assert.Equal(-1, MycarControl.throttle);
         Touch(150, TouchPhase.Ended);
-        Assert.Equal(0, MycarControl.moshe);
+        Assert.Equal(0, MycarControl.throttle);
 
         gas.SendMessage("OnMouseDown");
-        Assert.Equal(1, MycarControl.moshe);
+        Assert.Equal(1, MycarControl.throttle);
         brake.SendMessage("OnMouseDown");
-        Assert.Equal(-1, MycarControl.moshe);
+        Assert.Equal(-1, MycarControl.throttle);
         gas.SendMessage("OnMouseUp");
-        Assert.Equal(0, MycarControl.moshe);
+        Assert.Equal(0, MycarControl.throttle);
         Touch(50, TouchPhase.Began);
-        Assert.Equal(1, MycarControl.moshe);
+        Assert.Equal(1, MycarControl.throttle);
         Input.PressKey(KeyCode.DownArrow);
         Engine.Frame();
-        Assert.Equal(-1, MycarControl.moshe);
+        Assert.Equal(-1, MycarControl.throttle);
     }
 
     [Fact]
