@@ -55,7 +55,7 @@ for (int checkpoint = 0; checkpoint < 7; checkpoint++)
 }
 Engine.Run(1);
 Console.WriteLine($"sound played: {speaker.lastPlayed.name}; interstitials shown: {AdMediator.shown}; analytics hits: {GoogleAnalytics.instance.hits}");
-Console.WriteLine($"level won: {GameObject.Find("levelSuccess(Clone)") != null}; highest unlocked level: {game.getLos()}");
+Console.WriteLine($"level won: {GameObject.Find("levelSuccess(Clone)") != null}; highest unlocked level: {game.getUnlockedLevel()}");
 
 void Report(string when)
 {

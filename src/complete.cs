@@ -32,8 +32,8 @@ public class complete : MonoBehaviour {
 			tik.Instance.interstitialPending=true;
 			// The next level is unlocked only when the current level is the highest unlocked one,
 			// so replaying older levels leaves progress unchanged.
-			if(tik.Instance.getLos().ToString()==tik.Instance.curLevel)
-			tik.Instance.incLos();
+			if(tik.Instance.getUnlockedLevel().ToString()==tik.Instance.curLevel)
+			tik.Instance.incUnlockedLevel();
 			Instantiate(levelSuccess);
 			Time.timeScale=0;
 			score=0;

@@ -33,8 +33,8 @@ public class complete1 : MonoBehaviour {
 			GoogleAnalytics.instance.LogScreen("Victory level "+tik.Instance.curLevel);
 			AdMediator.showInterstitial();
 			tik.Instance.interstitialPending=true;
-			if(tik.Instance.getLos().ToString()==tik.Instance.curLevel)
-				tik.Instance.incLos();
+			if(tik.Instance.getUnlockedLevel().ToString()==tik.Instance.curLevel)
+				tik.Instance.incUnlockedLevel();
 			Instantiate(levelSuccess);
 			Time.timeScale=0;
 			score=0;

@@ -11,7 +11,7 @@ public class tik : MonoBehaviour {
 	// The cross-promotion (IAS) picture and link of each screen, by screen id.
 	public Texture[] bannerTextures = new Texture[0];
 	public string[] adURLs = new string[0];
-	private int los = 1;
+	private int unlockedLevel = 1;
 	private int totalFails;
 
 	void Awake(){
@@ -22,13 +22,12 @@ public class tik : MonoBehaviour {
 		iasReady = true;
 	}
 
-	// The highest unlocked level.
-	public int getLos(){
-		return los;
+	public int getUnlockedLevel(){
+		return unlockedLevel;
 	}
 
-	public void incLos(){
-		los++;
+	public void incUnlockedLevel(){
+		unlockedLevel++;
 	}
 
 	public void incTotalFails(){

@@ -129,7 +129,7 @@ public class LevelEndTests
         Assert.Contains("Analytics screen: Victory level 1", Debug.logs);
         Assert.Equal(adsBefore + 1, AdMediator.shown);
         Assert.True(game.interstitialPending);
-        Assert.Equal(2, game.getLos());
+        Assert.Equal(2, game.getUnlockedLevel());
         Assert.NotNull(GameObject.Find("levelSuccess(Clone)"));
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(0, complete.score);
@@ -138,13 +138,13 @@ public class LevelEndTests
     [Fact]
     public void WinningAnOlderLevelUnlocksNothingAndNeedsNoPushk()
     {
-        game.incLos();
+        game.incUnlockedLevel();
         var keeper = Make<complete>("score keeper");
         keeper.levelSuccess = new GameObject("levelSuccess", true).transform;
         keeper.UpdateScore(7);
         Engine.Run(1.1f);
         Assert.NotNull(GameObject.Find("levelSuccess(Clone)"));
-        Assert.Equal(2, game.getLos());
+        Assert.Equal(2, game.getUnlockedLevel());
     }
 
     [Fact]
@@ -168,6 +168,6 @@ public class LevelEndTests
         keeper.UpdateScore(4);
         Engine.Run(1.1f);
         Assert.NotNull(GameObject.Find("levelSuccess(Clone)"));
-        Assert.Equal(2, game.getLos());
+        Assert.Equal(2, game.getUnlockedLevel());
     }
 }
